@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public partial class LevelEndTrigger : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+		player = GameObject.FindWithTag("Player");
+	}
+	
+	void OnTriggerEnter2D(Collider2D other){
+
+		if(other.gameObject == player){
+			
+			// Reloads the same scene, which rebuilds a fresh random level.
+			Application.LoadLevel("scene2");
+		}
+		
+	}
+}
