@@ -2,6 +2,9 @@ using UnityEngine;
 
 public partial class CameraFollowPlayer : MonoBehaviour {
 
+	public float followspeed;
+	public GameObject target;
+
 	// Use this for initialization
 	public CameraFollowPlayer () {
 	

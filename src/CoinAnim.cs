@@ -2,6 +2,9 @@ using UnityEngine;
 
 public partial class CoinAnim : MonoBehaviour {
 
+	public float moveSpeed, moveDist, rotateSpeed;
+	Vector3 center;
+
 	public CoinAnim () {
 		
 		moveSpeed = 10;

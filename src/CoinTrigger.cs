@@ -2,6 +2,9 @@ using UnityEngine;
 
 public partial class CoinTrigger : MonoBehaviour {
 
+	GameObject player;
+	PlayerStatus playerStatus;
+
 	// Use this for initialization
 	void Start () {
 		

@@ -3,6 +3,7 @@ using UnityEngine;
 public partial class FallTrigger : MonoBehaviour {
 
 	GameObject player;
+	PlayerStatus playerStatus;
 
 	void Start(){
 		player = GameObject.FindGameObjectWithTag("Player");

@@ -2,6 +2,9 @@ using UnityEngine;
 
 public partial class HeartTrigger : MonoBehaviour {
 
+	GameObject player;
+	PlayerStatus playerStatus;
+
 	void Start () {
 			player = GameObject.FindWithTag("Player");
 			playerStatus = GameObject.Find("PlayerStatus").GetComponent<PlayerStatus>();

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class LevelEndTrigger : MonoBehaviour {
 
+	GameObject player;
+
 	// Use this for initialization
 	void Start () {
 		

@@ -2,6 +2,10 @@ using UnityEngine;
 
 public partial class LevelGenerator : MonoBehaviour {
 
+	public Transform groundPrefab, groundCoinPrefab, groundHeartPrefab, groundMonsterPrefab, groundBoxPrefab;
+	public Transform level1Prefab, level1CoinPrefab, level1HeartPrefab, level1MonsterPrefab, level1BoxPrefab;
+	public Transform level2Prefab, level2CoinPrefab, level2HeartPrefab, level2MonsterPrefab, level2BoxPrefab;
+
 	// Use this for initialization
 	void Start () {
 		

@@ -2,6 +2,10 @@ using UnityEngine;
 
 public partial class MonsterController : MonoBehaviour {
 
+	public float speed, range;
+	GameObject player;
+	Rigidbody2D physiscBody;
+
 	public MonsterController () {
 		speed = 1f;
 		range = 20f;

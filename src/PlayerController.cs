@@ -2,6 +2,11 @@ using UnityEngine;
 
 public partial class PlayerController : MonoBehaviour {
 
+	public float movespeed, jumpVel;
+	Animator animator;
+	Rigidbody2D physiscBody;
+	GameObject fallTrigger;
+
 	public PlayerController () {
 		movespeed = 5f;
 		jumpVel = 50f;

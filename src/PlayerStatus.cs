@@ -2,6 +2,9 @@ using UnityEngine;
 
 public partial class PlayerStatus : MonoBehaviour {
 
+	public int life, points;
+	float gameOverTime;
+
 	public PlayerStatus () {
 		life = 3;
 	}

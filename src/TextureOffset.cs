@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class TextureOffset : MonoBehaviour {
 
+	public float movespeed;
+
 	// Use this for initialization
 	public TextureOffset () {
 		movespeed = 0.01f;
