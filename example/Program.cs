@@ -19,7 +19,6 @@ public static class Program {
 		string line;
 		while (!Application.quit && (line = script.ReadLine()) != null) {
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length < 2) { continue; }
 			Input.held.Clear();
 			foreach (string key in words[0].Split('+')) {
 				if (keys.ContainsKey(key)) { Input.held.Add(keys[key]); }
