@@ -4,7 +4,7 @@ public partial class MonsterController : MonoBehaviour {
 
 	public float speed, range;
 	GameObject player;
-	Rigidbody2D physiscBody;
+	Rigidbody2D physicsBody;
 
 	public MonsterController () {
 		speed = 1f;
@@ -15,7 +15,7 @@ public partial class MonsterController : MonoBehaviour {
 	void Start () {
 		
 		player = GameObject.FindGameObjectWithTag("Player");
-		physiscBody = GetComponent<Rigidbody2D>();
+		physicsBody = GetComponent<Rigidbody2D>();
 	}
 	
 	void FixedUpdate () {
@@ -31,14 +31,14 @@ public partial class MonsterController : MonoBehaviour {
 		// difference counts too.
 		if(distance < range){
 			
-			Vector3 currVel = (Vector3) physiscBody.velocity;
+			Vector3 currVel = (Vector3) physicsBody.velocity;
 			// Only the sign of the x offset is kept, so the push is a fixed 1 unit per step
 			// regardless of distance.
 			diff = new Vector3(Mathf.Sign(diff.x)*speed,0,0);
 			// Speed is added each physics step rather than set, so without drag or friction it
 			// keeps growing.
 			Vector3 nextVel = currVel + diff;
-			physiscBody.velocity = nextVel;
+			physicsBody.velocity = nextVel;
 		}
 		
 		

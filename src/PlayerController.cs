@@ -4,7 +4,7 @@ public partial class PlayerController : MonoBehaviour {
 
 	public float movespeed, jumpVel;
 	Animator animator;
-	Rigidbody2D physiscBody;
+	Rigidbody2D physicsBody;
 	GameObject fallTrigger;
 
 	public PlayerController () {
@@ -17,7 +17,7 @@ public partial class PlayerController : MonoBehaviour {
 	
 		
 		animator = GetComponent<Animator>();
-		physiscBody = GetComponent<Rigidbody2D>();
+		physicsBody = GetComponent<Rigidbody2D>();
 		fallTrigger = GameObject.Find("FallTrigger");
 	}
 	
@@ -67,12 +67,12 @@ public partial class PlayerController : MonoBehaviour {
 			animator.SetInteger("PlayerAnimState",0);
 		}
 		
-		Vector3 currVel = (Vector3) physiscBody.velocity;
+		Vector3 currVel = (Vector3) physicsBody.velocity;
 		// Input is added to current velocity each step, so horizontal speed builds up while a key
 		// is held.
 		Vector3 nextVel = currVel + movement;
 		
-		physiscBody.velocity = nextVel;
+		physicsBody.velocity = nextVel;
 		
 		Vector3 currentScale = transform.localScale;
 		
