@@ -16,9 +16,9 @@ public partial class LevelGenerator : MonoBehaviour {
 		float groundToLevelPossibility = 0.5f;
 		float levelToLevelPossibility = 0.5f;
 		
-		float lCoinprobablity = 1f/3f;
-		float lHeartprobablity = 0.1f;
-		float lMonsterprobablity = 0.25f;
+		float lCoinProbability = 1f/3f;
+		float lHeartProbability = 0.1f;
+		float lMonsterProbability = 0.25f;
 		float lBoxProb = 0.5f;
 		
 		int lastGroundWidth = -10;
@@ -67,14 +67,14 @@ public partial class LevelGenerator : MonoBehaviour {
 				// giving about 2/3*0.1 ≈ 6.7% hearts.
 				tempProb = Random.value;
 				//die möglichkeit für Coins
-				if(tempProb < (lCoinprobablity)){
+				if(tempProb < (lCoinProbability)){
 					
 					Transform groundCoin = Object.Instantiate(groundCoinPrefab) as Transform;
 					groundCoin.Translate(translation);
 					isSomethingOnGround = true;
 				}else {
 					tempProb = Random.value;
-					if(tempProb < (lHeartprobablity) ){
+					if(tempProb < (lHeartProbability) ){
 					
 						Transform groundHeart = Object.Instantiate(groundHeartPrefab) as Transform;
 						groundHeart.Translate(translation);
@@ -85,7 +85,7 @@ public partial class LevelGenerator : MonoBehaviour {
 				//monster
 				bool isMonster = false;
 				tempProb = Random.value;
-				if(tempProb < (lMonsterprobablity)){
+				if(tempProb < (lMonsterProbability)){
 					
 					Transform groundMonster = Object.Instantiate(groundMonsterPrefab) as Transform;
 					groundMonster.Translate(translation);
@@ -121,14 +121,14 @@ public partial class LevelGenerator : MonoBehaviour {
 					bool isSomethingOnLevel = false;
 					
 					tempProb = Random.value;
-					if(tempProb < (lCoinprobablity)){
+					if(tempProb < (lCoinProbability)){
 						
 						Transform level1Coin = Object.Instantiate(level1CoinPrefab) as Transform;
 						level1Coin.Translate(translation);
 						isSomethingOnLevel = true;
 					}else {
 						tempProb = Random.value;
-						if(tempProb < (lHeartprobablity) ){
+						if(tempProb < (lHeartProbability) ){
 						
 							Transform level1Heart = Object.Instantiate(level1HeartPrefab) as Transform;
 							level1Heart.Translate(translation);
@@ -139,7 +139,7 @@ public partial class LevelGenerator : MonoBehaviour {
 					//monster
 					bool isMonster = false;
 					tempProb = Random.value;
-					if(tempProb < (lMonsterprobablity)){
+					if(tempProb < (lMonsterProbability)){
 						
 						Transform level1Monster = Object.Instantiate(level1MonsterPrefab) as Transform;
 						level1Monster.Translate(translation);
@@ -172,14 +172,14 @@ public partial class LevelGenerator : MonoBehaviour {
 					bool isSomethingOnLevel = false;
 					
 					tempProb = Random.value;
-					if(tempProb < (lCoinprobablity)){
+					if(tempProb < (lCoinProbability)){
 						
 						Transform level2Coin = Object.Instantiate(level2CoinPrefab) as Transform;
 						level2Coin.Translate(translation);
 						isSomethingOnLevel = true;
 					}else {
 						tempProb = Random.value;
-						if(tempProb < (lHeartprobablity) ){
+						if(tempProb < (lHeartProbability) ){
 						
 							Transform level2Heart = Object.Instantiate(level2HeartPrefab) as Transform;
 							level2Heart.Translate(translation);
@@ -190,7 +190,7 @@ public partial class LevelGenerator : MonoBehaviour {
 					//monster
 					bool isMonster = false;
 					tempProb = Random.value;
-					if(tempProb < (lMonsterprobablity)){
+					if(tempProb < (lMonsterProbability)){
 						
 						Transform level2Monster = Object.Instantiate(level2MonsterPrefab) as Transform;
 						level2Monster.Translate(translation);
