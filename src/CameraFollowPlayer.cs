@@ -14,10 +14,9 @@ public partial class CameraFollowPlayer : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		float deltatime = Time.deltaTime;
 		// Clamped to 1 so a long frame snaps onto the target instead of overshooting; at 60 fps
 		// the step is 2/60 of the gap.
-		float delta = Mathf.Min(1.0f,followspeed*deltatime);
+		float delta = Mathf.Min(1.0f,followspeed*Time.deltaTime);
 		
 		Vector3 lp = transform.position;
 		

@@ -16,8 +16,7 @@ public partial class HeartTrigger : MonoBehaviour {
 		if(other.gameObject == player){
 			// A heart is consumed only when a life was actually added; at full life it stays for
 			// later.
-			bool ret = playerStatus.increaseLife();//arttırma hap aldı mı almadı mı
-			if(ret){Destroy(gameObject);}
+			if(playerStatus.increaseLife()){Destroy(gameObject);}//arttırma hap aldı mı almadı mı
 		}
 	}
 }

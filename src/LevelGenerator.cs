@@ -159,7 +159,6 @@ public partial class LevelGenerator : MonoBehaviour {
 			}
 			
 			
-			bool isLevel2 = false;
 			// A second-level platform needs a first-level one beneath it, so its chance per column
 			// is at most 5/6*0.5*0.5.
 			if(isLevel){
@@ -168,7 +167,6 @@ public partial class LevelGenerator : MonoBehaviour {
 				{
 					Transform level2 = Object.Instantiate(level2Prefab) as Transform;
 					level2.Translate(translation);
-					isLevel2 = true;
 					bool isSomethingOnLevel = false;
 					
 					tempProb = Random.value;

@@ -31,14 +31,13 @@ public partial class MonsterController : MonoBehaviour {
 		// difference counts too.
 		if(distance < range){
 			
-			Vector3 currVel = (Vector3) physicsBody.velocity;
+			Vector3 currVel = physicsBody.velocity;
 			// Only the sign of the x offset is kept, so the push is a fixed 1 unit per step
 			// regardless of distance.
 			diff = new Vector3(Mathf.Sign(diff.x)*speed,0,0);
 			// Speed is added each physics step rather than set, so without drag or friction it
 			// keeps growing.
-			Vector3 nextVel = currVel + diff;
-			physicsBody.velocity = nextVel;
+			physicsBody.velocity = currVel + diff;
 		}
 		
 		

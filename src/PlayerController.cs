@@ -67,12 +67,10 @@ public partial class PlayerController : MonoBehaviour {
 			animator.SetInteger("PlayerAnimState",0);
 		}
 		
-		Vector3 currVel = (Vector3) physicsBody.velocity;
+		Vector3 currVel = physicsBody.velocity;
 		// Input is added to current velocity each step, so horizontal speed builds up while a key
 		// is held.
-		Vector3 nextVel = currVel + movement;
-		
-		physicsBody.velocity = nextVel;
+		physicsBody.velocity = currVel + movement;
 		
 		Vector3 currentScale = transform.localScale;
 		

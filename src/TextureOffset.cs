@@ -12,12 +12,9 @@ public partial class TextureOffset : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		Vector3 playerPosition = transform.position;
 		// Accessing .material gives this renderer its own material instance.
-		Material _material = GetComponent<Renderer>().material;
-		
 		// Offsets the texture by 0.01 per unit of this object's x, a parallax scroll when it moves
 		// with the camera.
-		_material.SetTextureOffset("_MainTex",new Vector2(playerPosition.x*movespeed,0));
+		GetComponent<Renderer>().material.SetTextureOffset("_MainTex",new Vector2(transform.position.x*movespeed,0));
 	}
 }
