@@ -160,7 +160,7 @@ public partial class LevelGenerator : MonoBehaviour {
 			
 			
 			// A second-level platform needs a first-level one beneath it, so its chance per column
-			// is at most 5/6*0.5*0.5.
+			// is at least 5/6*0.5*0.5.
 			if(isLevel){
 				tempProb = Random.value;
 				if(tempProb<(levelToLevelPossibility))
